@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[CreateAssetMenu]
+public class Item : ScriptableObject
+{
+    public float infoCost;
+    public int creativityCost;
+    public float moneyProfit;
+}

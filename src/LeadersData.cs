@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[CreateAssetMenu]
+public class LeadersData : ScriptableObject
+{
+    public string[] firstNames;
+    public string[] lastNames;
+
+    public Sprite[] photos;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[CreateAssetMenu]
+public class MessagesData : ScriptableObject
+{
+    public string description;
+    public Sprite icon;
+}
