@@ -67,6 +67,7 @@ public class HCity : Society
         financyIndicator.updateCreativityInd(creativity);
 
         InvokeRepeating("generateData", 1, 5);
+        InvokeRepeating("influenceOnConnectedCities", 1, 5);
     }
 
     public void updateOutput()

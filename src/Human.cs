@@ -18,7 +18,7 @@ public class Human : MonoBehaviour
         }
     }
 
-    void update()
+    void Update()
     {
         if (votingForPlayer)
         {
