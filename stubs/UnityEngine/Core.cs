@@ -37,6 +37,10 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => Engine.Destroy(obj);
 
+        /// <summary>The components of type T on active objects.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
+
         public static void DontDestroyOnLoad(Object target) =>
             ((target as GameObject) ?? (target as Component).gameObject).kept = true;
     }
@@ -98,6 +102,7 @@ namespace UnityEngine
             return default;
         }
 
+        public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
         public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
@@ -240,7 +245,7 @@ namespace UnityEngine
                 objects.Remove(go);
                 go.transform.parent?.children.Remove(go.transform);
                 foreach (var child in go.transform.children.ToList()) Destroy(child.gameObject);
-                foreach (var c in go.components) Destroy(c);
+                foreach (var c in go.components.ToList()) Destroy(c);
             }
             else if (obj is Component c)
             {
