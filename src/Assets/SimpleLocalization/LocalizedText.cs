@@ -16,11 +16,13 @@ namespace Assets.SimpleLocalization
 
 		/// <summary>
 		/// Sets the text now and again on every language change. OnDestroy unsubscribes so the
-		/// static event keeps no destroyed component.
+		/// static event keeps no destroyed component; a repeated Start (MessageManager calls it on
+		/// each message) subscribes once.
 		/// </summary>
 		public void Start()
 		{
 			Localize();
+			LocalizationManager.LocalizationChanged -= Localize;
 			LocalizationManager.LocalizationChanged += Localize;
 		}
 
