@@ -130,7 +130,7 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1);
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-            Engine.invokes.Add(new Engine.Call { target = this, method = methodName, due = Time.time + time, rate = repeatRate });
+            Engine.invokes.Add(new Engine.Call { target = this, method = methodName, due = Engine.now + time, rate = repeatRate });
 
         public bool IsInvoking(string methodName) => Engine.invokes.Any(c => c.target == this && c.method == methodName);
     }
@@ -145,11 +145,13 @@ namespace UnityEngine
     /// </summary>
     public static class Engine
     {
-        internal class Call { public MonoBehaviour target; public string method; public float due, rate; }
+        internal class Call { public MonoBehaviour target; public string method; public double due, rate; }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Call> invokes = new List<Call>();
         internal static bool loading;
+        /// <summary>The clock, kept in double so that frames of 0.1 s add up to whole seconds.</summary>
+        internal static double now;
         /// <summary>Exceptions thrown by scripts' callbacks so far.</summary>
         public static int errors;
 
@@ -157,7 +159,8 @@ namespace UnityEngine
         public static void Frame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            Time.time += deltaTime;
+            now += deltaTime;
+            Time.time = (float)now;
             var live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components)
                 .OfType<Behaviour>().Where(b => b.awoken && b.enabled).ToList();
             foreach (var b in live.Where(b => !b.started && Alive(b)))
@@ -168,7 +171,7 @@ namespace UnityEngine
             foreach (var b in live.Where(Alive)) Send(b, "FixedUpdate");
             Physics.Step();
             foreach (var b in live.Where(Alive)) Send(b, "Update");
-            foreach (var call in invokes.Where(c => c.due <= Time.time).ToList())
+            foreach (var call in invokes.Where(c => c.due <= now).ToList())
             {
                 if (call.rate < 0) invokes.Remove(call);
                 else call.due += call.rate;
