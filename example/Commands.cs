@@ -75,7 +75,16 @@ public static class Commands
         var button = buttons.FirstOrDefault(b => b.name == name) ?? buttons.FirstOrDefault(b => b.GetComponentInChildren<Text>()?.text == name);
         if (button == null) Console.WriteLine("No button " + name + " is on the screen");
         else if (!button.interactable) Console.WriteLine(name + " is not interactable");
-        else button.onClick.Invoke();
+        else
+        {
+            // As the engine's event system does, an exception is printed and the game goes on.
+            try { button.onClick.Invoke(); }
+            catch (Exception e)
+            {
+                Engine.errors++;
+                Debug.LogError(e);
+            }
+        }
     }
 
     /// <summary>What a player sees: texts that are not hidden, sliders, resources and what can be tapped.</summary>

@@ -16,6 +16,12 @@ public class AdvancedCityInfo : MonoBehaviour
     [SerializeField] private LeaderOut leaderOut;
     [SerializeField] private LeaderOut[] votersOut;
 
+    private void Start()
+    {
+        //Назначаем в GameController ссылку на панель (после новой игры он остаётся прежним)
+        GameController.instance.cityInfoPanel = this;
+    }
+
     public void updateMenu(HCity city)
     {
         cityData = city;

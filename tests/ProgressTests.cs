@@ -75,6 +75,10 @@ public class ProgressTests : Game
         Assert.Equal(0, Data.atAgency.uncowerModifier);
         Play("click Exit");
         Assert.Equal(0, Scene);
+
+        // The next game runs on the controller kept from this one.
+        Play("click Play", "click Exit", "wait 1", "click FocusGermany", "click FocusBavaria", "tap Munich", "click Voter1", "click Blackmail");
+        Assert.True(City("Munich").votingPeople[0].votingForPlayer);
     }
 
     [Fact]
