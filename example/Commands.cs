@@ -18,7 +18,7 @@ public static class Commands
         var words = line.Trim().Split(' ', 2);
         var arg = words.Length > 1 ? words[1].Trim() : "";
         var numbers = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries)
-            .Select(n => float.TryParse(n, NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? f : 0).ToArray();
+            .Select(n => float.TryParse(n, NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? f : 0).Concat(new float[2]).ToArray();
         switch (words[0])
         {
             case "tap": Tap(arg); break;
@@ -68,10 +68,10 @@ public static class Commands
         Input.mouseButtonDown = true;
     }
 
-    /// <summary>Presses the button named NAME, or else the one whose label reads NAME.</summary>
+    /// <summary>Presses the button on the screen named NAME, or else the one whose label reads NAME.</summary>
     static void Click(string name)
     {
-        var buttons = Object.FindObjectsOfType<Button>();
+        var buttons = Object.FindObjectsOfType<Button>().Where(b => Visible(b.transform)).ToArray();
         var button = buttons.FirstOrDefault(b => b.name == name) ?? buttons.FirstOrDefault(b => b.GetComponentInChildren<Text>()?.text == name);
         if (button == null) Console.WriteLine("No button " + name + " is on the screen");
         else if (!button.interactable) Console.WriteLine(name + " is not interactable");
