@@ -73,7 +73,7 @@ public static class Scenes
         var gcObject = Obj("GameController", null, 0, 0, 0, "GameController");
         var agency = Add<AntiTerroristAgency>(gcObject, "uncowerModifier", 0.3f);
         var gc = gcObject.AddComponent<GameController>();
-        Obj("Centre", null, 0, 0, 0, "Respawn");
+        var centre = Obj("Centre", null, 0, 0, 0, "Respawn");
         var camera = Obj("Camera", null, 0, 0, -10, "MainCamera");
         Add<Camera>(camera, "orthographicSize", 10f);
         var worldMap = Obj("WorldMap");
@@ -93,7 +93,7 @@ public static class Scenes
         adButton.SetActive(false);
         var messages = new[] { "start", "agencyWarning", "agencyLoose", "noresourcesWarning", "noresourcesLoose", "win" }
             .Select(k => Asset<MessagesData>("msg." + k, "description", "msg." + k + ".d")).ToArray();
-        var mManager = Add<MessageManager>(Obj("Messages"), "message", message, "center", Find("Centre"),
+        var mManager = Add<MessageManager>(Obj("Messages"), "message", message, "center", centre.transform,
             "nameOut", Add<LocalizedText>(Label("MessageName", popup).gameObject),
             "descrOut", Add<LocalizedText>(Label("MessageText", popup).gameObject),
             "icoOut", Add<Image>(Obj("MessageIcon", popup)), "exitButton", Btn("Exit", popup, null),
@@ -135,8 +135,8 @@ public static class Scenes
         {
             Btn("Focus" + region.name, worldMap, region.GetComponent<Region>().focusOn, region.name);
             Btn("Back" + region.name, worldMap, region.GetComponent<Region>().focusOff, "Back from " + region.name);
+            region.transform.SetParent(worldMap.transform);
         }
-        foreach (var region in regionObjects.Prepend(countryObject)) region.transform.SetParent(worldMap.transform);
 
         // The revolt map: groups of people, one not selectable, and a city map to place
         foreach (var (name, x) in new[] { ("Workers", -3f), ("Students", 0f), ("Police", 3f) })
@@ -306,8 +306,6 @@ public static class Scenes
         return go;
     }
 
-    static Transform Find(string name) => GameObject.Find(name).transform;
-
     static GameObject Popup<T>(string name, out T popup) where T : PopupMessage
     {
         var go = Obj(name, null, 0, Hidden);
@@ -335,7 +333,7 @@ public static class Scenes
     }
 
     /// <summary>What the inspector does: sets fields, private ones too, by name.</summary>
-    static T Set<T>(T target, params object[] fields)
+    public static T Set<T>(T target, params object[] fields)
     {
         for (int i = 0; i < fields.Length; i += 2)
         {

@@ -47,8 +47,7 @@ public class ProgressTests : Game
         Assert.NotNull(GameObject.Find("TechAI"));
 
         // The panel that shows modifier marks
-        typeof(TechDescriptionPanel).GetField("withModifier", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .SetValue(Data.techDescrPanel, true);
+        Scenes.Set(Data.techDescrPanel, "withModifier", true);
         Play("lang Russian", "click TechAI");
         Assert.Equal("ИИ-хакер", Text("TechName"));
         Assert.Equal("Money ++++\nInfo +++++\nAgency -", Text("TechText"));
