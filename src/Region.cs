@@ -27,8 +27,8 @@ public class Region : Society
             // votingPeople must have at least as many slots as subRegions.
             votingPeople[i] = subRegions[i].GetComponent<Society>().leader;
         }
-        // The delay lets child regions choose their own leaders first, so the copy is made again
-        // once they exist.
+        // The delay lets child regions choose their own leaders and count their population first,
+        // so the copy and the totals are made again once they exist.
         Invoke("deactivateChildren", 1.0f);
         if (!bigRegions && leader == null)
         {
@@ -45,6 +45,7 @@ public class Region : Society
     {
         // Country-level regions add up their child regions' totals; lower levels add up their
         // cities' populations.
+        regionPopulation = 0;
         foreach (GameObject city in subRegions)
         {
             if (bigRegions)
@@ -92,6 +93,7 @@ public class Region : Society
         {
             votingPeople[i] = subRegions[i].GetComponent<Society>().leader;
         }
+        updateOutput();
         if (leader == null)
         {
             vote();

@@ -26,7 +26,7 @@ public class Society : MonoBehaviour
                 playerVoters++;
             }
         }
-        if (playerVoters > votingPeople.Length)
+        if (playerVoters > votingPeople.Length / 2)
         {
             leader = Instantiate(data.defaultLeader);
             leader.createRandom();

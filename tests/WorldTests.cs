@@ -131,6 +131,24 @@ public class WorldTests : Game
     }
 
     [Fact]
+    public void ACountryFollowsMostOfItsRegionsAndCountsThemOnceTheyStart()
+    {
+        // Germany starts before its regions: they are held back one frame.
+        UnityEngine.SceneManagement.SceneManager.LoadScene(1);
+        var regions = new[] { Get<Region>("Bavaria"), Get<Region>("Saxony") };
+        foreach (var region in regions) region.enabled = false;
+        Engine.Frame(Commands.FrameLength);
+        foreach (var region in regions) region.enabled = true;
+        Engine.Frame(Commands.FrameLength);
+        foreach (var region in regions) region.leader.votingForPlayer = true;
+        Play("wait 1");
+        var germany = Get<Region>("Germany");
+        Assert.Equal(-1, germany.leader.popularity);
+        Assert.Equal(1500 + 500 + 300 + 550 + 600, germany.regionPopulation);
+        Assert.Contains("Population: 3450 k", Get<TextMesh>("GermanyLabel").text);
+    }
+
+    [Fact]
     public void ABlackmailedVoterDrainsInformationAndUnaffordableActionsAreDisabled()
     {
         StartWorld("tap Munich", "click Voter1");
