@@ -281,10 +281,14 @@ public static class Scenes
         Add<CityInfo>(info, "spreadInternet", Btn("Connect", info, null), "dataOut", Label("CityData", info),
             "cityNameOut", Label("CityName", info), "target", cities[0].transform, "camTransform", camera.transform);
 
+        var noMoney = Obj("NoMoneyPanel", null, 0, 0, 0, "NoMoneyPanel");
+        Label("NoMoneyText", noMoney, "Not enough money");
+        Btn("NoMoneyOK", noMoney, () => noMoney.SetActive(false), "OK");
+        noMoney.SetActive(false);
         var row = Obj("ShopRow");
         row.AddComponent<Button>();
         Add<magazineItem>(row, "NameOut", Label("ItemName", row), "icon", Add<Image>(Obj("ItemIcon", row)),
-            "descriptonOut", Label("ItemText", row), "priceOut", Label("ItemPrice", row), "amount", 1);
+            "descriptonOut", Label("ItemText", row), "priceOut", Label("ItemPrice", row), "amount", 1, "noMoneyMessage", noMoney);
         var shop = Obj("Shop");
         Add<magazineContentList>(shop, "defaultItemInDropdown", Engine.Asset(row), "lastTransform", Obj("ShopTop", shop).AddComponent<RectTransform>(),
             "itemList", new[]
@@ -293,9 +297,6 @@ public static class Scenes
                 Asset<BonusItems>("Data centre", "Description", "More data from each user", "developnesBonus", 0.5f),
                 Asset<BonusItems>("Ads network", "Description", "More money from the data", "economicBonus", 0.5f),
             });
-        var noMoney = Obj("NoMoneyPanel", null, 0, 0, 0, "NoMoneyPanel");
-        Label("NoMoneyText", noMoney, "Not enough money");
-        Btn("NoMoneyOK", noMoney, () => noMoney.SetActive(false), "OK");
     }
 
     static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, string tag = "Untagged")

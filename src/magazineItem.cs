@@ -18,7 +18,11 @@ public class magazineItem : MonoBehaviour
     void Start ()
     {
         _player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
-        noMoneyMessage = GameObject.FindGameObjectWithTag("NoMoneyPanel");
+        // The tag search finds the panel only while it is active: a hidden one keeps its reference.
+        if (noMoneyMessage == null)
+        {
+            noMoneyMessage = GameObject.FindGameObjectWithTag("NoMoneyPanel");
+        }
         // Price is amount * 100 plus a random 1 to 98 (the upper bound of the int Range is
         // excluded), e.g. amount 2 gives 201 to 298.
         price = amount * 100 + Random.Range (1,99);

@@ -30,7 +30,8 @@ public class PrototypeTests : Game
     public void TheShopRaisesItsPricesAndTurnsAwayAnEmptyPurse()
     {
         Load(3);
-        Play("wait 0.5", "click NoMoneyOK");
+        Play("wait 0.5");
+        Assert.Null(GameObject.Find("NoMoneyPanel"));
         var player = Get<Player>("Camera");
         var modems = Object.FindObjectsOfType<magazineItem>().Single(i => i.currentItem.name == "Faster modems");
         Assert.InRange(modems.price, 101, 198);
