@@ -289,8 +289,8 @@ public static class Scenes
         row.AddComponent<Button>();
         Add<magazineItem>(row, "NameOut", Label("ItemName", row), "icon", Add<Image>(Obj("ItemIcon", row)),
             "descriptonOut", Label("ItemText", row), "priceOut", Label("ItemPrice", row), "amount", 1, "noMoneyMessage", noMoney);
-        var shop = Obj("Shop");
-        Add<magazineContentList>(shop, "defaultItemInDropdown", Engine.Asset(row), "lastTransform", Obj("ShopTop", shop).AddComponent<RectTransform>(),
+        var shop = Obj("Shop", null, 400, 300);
+        Add<magazineContentList>(shop, "defaultItemInDropdown", Engine.Asset(row), "lastTransform", Obj("ShopTop", shop, 400, 500).AddComponent<RectTransform>(),
             "itemList", new[]
             {
                 Asset<BonusItems>("Faster modems", "Description", "Users spread faster", "spreadBonus", 0.2f),

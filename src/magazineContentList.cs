@@ -22,8 +22,9 @@ public class magazineContentList : MonoBehaviour
     void placeItemInMagazine(int itemID)
     {
         // Each row sits 60 units below the previous one, with the first row already 60 below the
-        // anchor, e.g. item 2 lands 180 down.
-        tempItem = Instantiate(defaultItemInDropdown, lastTransform.position + Vector3.down*60*(itemID + 1), lastTransform.rotation);
+        // anchor, e.g. item 2 lands 180 down. The position is taken in the list's own space, as
+        // SetParent below keeps it as the local position.
+        tempItem = Instantiate(defaultItemInDropdown, transform.InverseTransformPoint(lastTransform.position) + Vector3.down*60*(itemID + 1), lastTransform.rotation);
         tempItem.transform.SetParent(gameObject.transform, false);
         tempItem.GetComponent<magazineItem>().currentItem = itemList[itemID];
         tempItem.GetComponent<magazineItem>().UpdateItemOut();

@@ -35,6 +35,7 @@ public class PrototypeTests : Game
         var player = Get<Player>("Camera");
         var modems = Object.FindObjectsOfType<magazineItem>().Single(i => i.currentItem.name == "Faster modems");
         Assert.InRange(modems.price, 101, 198);
+        Assert.Equal(new Vector3(400, 440, 0), modems.transform.position);
         var money = player.money;
         var price = modems.price;
         Play("click Faster modems");

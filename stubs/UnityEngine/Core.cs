@@ -1,5 +1,7 @@
 // Stand-in for the Unity engine: objects, components, the frame loop and scenes, in plain C#.
-// Positions are world positions: a parent does not carry its children along.
+// Positions are world positions: a parent does not carry its children along. Parents have no
+// rotation or scale of their own: SetParent(parent, false) puts the object its position away from
+// the parent, and InverseTransformPoint is that offset.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -332,10 +334,13 @@ namespace UnityEngine
 
         public void SetParent(Transform p, bool worldPositionStays = true)
         {
+            if (!worldPositionStays && p != null) position += p.position;
             parent?.children.Remove(this);
             parent = p;
             p?.children.Add(this);
         }
+
+        public Vector3 InverseTransformPoint(Vector3 point) => point - position;
 
         public void Translate(Vector3 translation) => position += rotation * translation;
 
