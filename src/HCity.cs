@@ -186,8 +186,6 @@ public class HCity : Society
 
     public void newConnection(HCity trgCity)
     {
-        financyIndicator.addFinancyState();
-
         bool check = true;
 
         foreach (HCity city1 in connectedCity)
@@ -209,6 +207,7 @@ public class HCity : Society
 
         if (check)
         {
+            financyIndicator.addFinancyState();
 
             connectedCity.SetValue(trgCity, conectionLenght);
             trgCity.connectedCity.SetValue(this, trgCity.conectionLenght);

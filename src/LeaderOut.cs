@@ -37,6 +37,7 @@ public class LeaderOut : MonoBehaviour
         if (leaderType == type.influenceMan)
         {
             ths = leader;
+            gameObject.GetComponent<Button>().onClick.RemoveListener(tryInteract);
             gameObject.GetComponent<Button>().onClick.AddListener(tryInteract);
 
             if (leader.votingForPlayer)

@@ -34,7 +34,7 @@ public class PL_training : MonoBehaviour
 
         // Each step needs the step before it, so the help cannot appear out of order even if its
         // trigger fires early.
-        if(show1 && data.buildingMode && !show2)
+        if(show1 && !IsInvoking("show2Help") && data.buildingMode && !show2)
         {
             txt.text = Assets.SimpleLocalization.LocalizationManager.Localize("train3.name");
             helpPanel.Show(transformHelp3.position);
