@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: objects, components, the frame loop and scenes, in plain C#.
 // Positions are world positions: a parent does not carry its children along. Parents have no
-// rotation or scale of their own: SetParent(parent, false) puts the object its position away from
-// the parent, and InverseTransformPoint is that offset.
+// rotation or scale of their own: SetParent(parent, false) keeps the position as an offset from the
+// parent, and InverseTransformPoint gives that offset.
 using System;
 using System.Collections.Generic;
 using System.Linq;
