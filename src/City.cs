@@ -31,7 +31,7 @@ public class City : MonoBehaviour
 
         creativity = population * developmentLevel;
 
-        transform.localScale = Vector3.one * (float)population / 500000;
+        transform.localScale = Vector3.one * population / 500000;
         
     }
 

@@ -28,7 +28,7 @@ public class Player : MonoBehaviour
         if (spreadModifier > 0.01f)
         {
             // The spread bonus decays at a random rate every frame until it falls to about 0.01.
-            spreadModifier -= Time.deltaTime * Random.Range((float)0.001, (float)0.1);
+            spreadModifier -= Time.deltaTime * Random.Range(0.001f, 0.1f);
         }
         tryToInteractWithCitiz();
         getMoney();
