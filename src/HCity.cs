@@ -188,14 +188,14 @@ public class HCity : Society
     {
         bool check = true;
 
-        foreach (HCity city1 in connectedCity)
+        foreach (HCity city in connectedCity)
         {
-            if (city1 == null)
+            if (city == null)
             {
                 continue;
             }
 
-            if (city1 == trgCity)
+            if (city == trgCity)
             {
                 check = false;
             }

@@ -51,9 +51,9 @@ public class LineBuildingZone : MonoBehaviour
 
         buildingAv = false;
 
-        foreach (HCity city1 in availebleCities)
+        foreach (HCity city in availebleCities)
         {
-            if (city1 == trgB)
+            if (city == trgB)
             {
                 buildingAv = true;
                 updateOut(true);

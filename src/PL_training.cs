@@ -11,10 +11,10 @@ public class PL_training : MonoBehaviour
     [SerializeField] Text txt;
     [SerializeField] AdvancedCityInfo advMenuTrigger;
     [SerializeField] GameObject techMenuTrigger;
-    bool show1;
+    bool help2Invoked;
     [SerializeField] GameController data;
-    bool show2;
-    bool show3;
+    bool help3Shown;
+    bool help4Shown;
     [SerializeField] GameObject trainB;
     void Start()
     {
@@ -26,26 +26,26 @@ public class PL_training : MonoBehaviour
     void Update()
     {
         // Step 2 starts one second after the city panel becomes fully visible (alpha 1).
-        if (advMenuTrigger.canvasRender.alpha == 1 && !show1)
+        if (advMenuTrigger.canvasRender.alpha == 1 && !help2Invoked)
         {
             Invoke("show2Help", 1.0f);
-            show1 = true;
+            help2Invoked = true;
         }
 
         // Each step needs the step before it, so the help cannot appear out of order even if its
         // trigger fires early.
-        if(show1 && !IsInvoking("show2Help") && data.buildingMode && !show2)
+        if(help2Invoked && !IsInvoking("show2Help") && data.buildingMode && !help3Shown)
         {
             txt.text = Assets.SimpleLocalization.LocalizationManager.Localize("train3.name");
             helpPanel.Show(transformHelp3.position);
-            show2 = true;
+            help3Shown = true;
         }
 
-        if (show1 && show2 && techMenuTrigger.activeSelf && !show3)
+        if (help2Invoked && help3Shown && techMenuTrigger.activeSelf && !help4Shown)
         {
             txt.text = Assets.SimpleLocalization.LocalizationManager.Localize("train4.name");
             helpPanel.Show(transformHelp4.position);
-            show3 = true;
+            help4Shown = true;
         }
     }
 

@@ -51,16 +51,16 @@ public class TechDescriptionPanel : MonoBehaviour
         if(withModifier == true)
         {
             //Буфер для определения количества "+" и "-"
-            string message1 = string.Empty;
-            string message2 = string.Empty;
-            string message3 = string.Empty;
+            string moneyMarks = string.Empty;
+            string infoMarks = string.Empty;
+            string agencyMarks = string.Empty;
             //Запуск методов
-            techModifierToString(tech.moneyEarnMod, out message1);
-            techModifierToString(tech.infoEarnMod, out message2);
-            techModifierToString(tech.agencyMod, out message3);
+            techModifierToString(tech.moneyEarnMod, out moneyMarks);
+            techModifierToString(tech.infoEarnMod, out infoMarks);
+            techModifierToString(tech.agencyMod, out agencyMarks);
             //Обновляем описание
-            descrText.text = "Money " + message1 + "\nInfo "
-                + message2 + "\nAgency " + message3;
+            descrText.text = "Money " + moneyMarks + "\nInfo "
+                + infoMarks + "\nAgency " + agencyMarks;
         }
         //Если панель без модификаторов
         if(withModifier == false)

@@ -18,7 +18,7 @@ public class worldDecay : MonoBehaviour
     /// Keeps the win message to one showing, because the clamped value stays at 100 on every later
     /// frame.
     /// </summary>
-    private bool show1 = false;
+    private bool winShown = false;
 
     private void Start()
     {
@@ -41,10 +41,10 @@ public class worldDecay : MonoBehaviour
         //Увеличиваем распад мира
         wDecay = Mathf.Clamp(wDecay + Time.deltaTime * (wDecayModifier) / 10, 0f, 100f);
         // Exact equality works because Clamp returns exactly 100f at the cap.
-        if(wDecay == 100f && show1 == false)
+        if(wDecay == 100f && winShown == false)
         {
             data.m_Manager.showMessage(MessageManager.message_type.win);
-            show1 = true;
+            winShown = true;
         }
     }
     //Обновления распада мира
