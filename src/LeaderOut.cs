@@ -9,7 +9,7 @@ public class LeaderOut : MonoBehaviour
 
     [SerializeField] private HumanInteractionPanel interactions;
 
-    private Human ths;
+    private Human shownHuman;
 
     public enum type { previev, mainLeader, influenceMan }
 
@@ -36,7 +36,7 @@ public class LeaderOut : MonoBehaviour
 
         if (leaderType == type.influenceMan)
         {
-            ths = leader;
+            shownHuman = leader;
             gameObject.GetComponent<Button>().onClick.RemoveListener(tryInteract);
             gameObject.GetComponent<Button>().onClick.AddListener(tryInteract);
 
@@ -65,6 +65,6 @@ public class LeaderOut : MonoBehaviour
 
     public void tryInteract()
     {
-        interactions.interact(ths, gameObject.transform, this);
+        interactions.interact(shownHuman, gameObject.transform, this);
     }
 }

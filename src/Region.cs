@@ -46,15 +46,15 @@ public class Region : Society
         // Country-level regions add up their child regions' totals; lower levels add up their
         // cities' populations.
         regionPopulation = 0;
-        foreach (GameObject city in subRegions)
+        foreach (GameObject subreg in subRegions)
         {
             if (bigRegions)
             {
-                regionPopulation += city.GetComponent<Region>().regionPopulation;
+                regionPopulation += subreg.GetComponent<Region>().regionPopulation;
             }
             else
             {
-                regionPopulation += city.GetComponent<HCity>().population;
+                regionPopulation += subreg.GetComponent<HCity>().population;
             }
         }
         dataOut.text = name + "\nStates: " + subRegions.Length.ToString("D") + "\nPopulation: " + regionPopulation.ToString("## 'k'");
